@@ -1,0 +1,14 @@
+namespace NinjaPlayerShell.Shell.Design
+{
+    public class ShellDesignViewModel
+    {
+        /// <summary>
+        /// Empty; design-time data has no content yet.
+        /// </summary>
+        public ShellDesignViewModel()
+        {
+
+        }
+    }
+
+}
