@@ -1,4 +1,3 @@
-using RENMEREXCultures.Resources;
 using NinjaPlayer.Clients;
 using NinjaPlayer.Contracts.Client;
 using NinjaPlayer.Contracts.PlayBack;
@@ -451,7 +450,7 @@ namespace NinjaPlayer.PlayBack
 
 			// Each Fast or Slow command moves one PlaySpeed step from 1x; on 4x, for example, Fast
 			// is sent once per step until 4x is reached.
-			var curSpeed = PlaySpeed.___1x;
+			var curSpeed = PlaySpeed.Normal;
 			if (curSpeed < speed)
 			{
 				while (curSpeed < speed)

@@ -273,10 +273,9 @@ namespace NinjaPlayer.RealPlay
                         // without logging.
                         if (EncodeType == 10)
                         {
-							// The path is the folder plus a backslash plus the whole fileName; for
-							// "C:\snap\a.jpg" with folder "C:\snap" it gives
-							// "C:\snap\C:\snap\a.jpg".
-							string sPicName = folder + @"\" + fileName;
+							// The picture goes to the file name the caller gave, inside the folder
+							// created above.
+							string sPicName = fileName;
 							byte[] bpic = new byte[RevLen];
 							// RevLen is cast to int for Marshal.Copy and is also the size of the
 							// managed buffer.

@@ -6,7 +6,6 @@ using NinjaPlayer.Contracts.Common;
 using NinjaPlayer.Contracts.Helpers;
 using NinjaPlayer.Contracts.RealPlay;
 using NinjaPlayer.Contracts.RealPlay.Events;
-using NinjaPlayer.Extensions;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;

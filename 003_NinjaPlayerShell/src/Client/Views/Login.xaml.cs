@@ -1,6 +1,7 @@
 using System.ComponentModel.Composition;
 using System.Windows;
 using System.Windows.Controls;
+using NinjaPlayerShell.Client.ViewModels;
 
 namespace NinjaPlayerShell.Client.Views
 {
@@ -18,6 +19,9 @@ namespace NinjaPlayerShell.Client.Views
                 // the box when login runs.
                 if (e.NewValue is INeedPassword view)
                    view.PassWordFunc = () => this.passwordInput.Password;
+                // The dialog hides itself when its view model asks to close after a login.
+                if (e.NewValue is LoginViewModel vm)
+                    vm.CloseRequest.Raised += (s, a) => this.Hide();
             };
             InitializeComponent();
         }

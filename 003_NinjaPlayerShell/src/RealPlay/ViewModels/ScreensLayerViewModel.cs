@@ -67,9 +67,11 @@ namespace NinjaPlayerShell.RealPlay.ViewModels
         /// </summary>
         private void InitializeEvents()
         {
-            // The handler is empty, so loaded events change nothing in this view model yet.
+            // A loaded provider refills every screen with a play view of its own.
             PubEventHelper.GetEvent<RealPlayLoadedEvent>()?.Subscribe(((IRealPlayClientService NewPlayerService, RealPlayInfo PlayerInfo) realPlayInfo) =>
             {
+                _curPlayerClientService = realPlayInfo.NewPlayerService;
+                InitializeScreens(_curPlayerClientService.CreatePlayView);
             });
             PubEventHelper.Subscribe<RealPlayUnLoadedEvent>(() =>
             {
