@@ -1,5 +1,4 @@
 // Stand-in for CDFC.Util (collection extensions): adds several items to a collection.
-using System;
 using System.Collections.Generic;
 
 namespace CDFC.Util
@@ -10,16 +9,6 @@ namespace CDFC.Util
         /// <summary>Adds each of <paramref name="items"/> to <paramref name="collection"/> in order.</summary>
         public static void AddRange<T>(this ICollection<T> collection, IEnumerable<T> items)
         {
-            if (collection == null)
-            {
-                throw new ArgumentNullException(nameof(collection));
-            }
-
-            if (items == null)
-            {
-                throw new ArgumentNullException(nameof(items));
-            }
-
             foreach (T item in items)
             {
                 collection.Add(item);

@@ -24,8 +24,6 @@ namespace NinjaPlayer.DHNetSDK
         const int ErrorWrongLogin = 2;
         const int ErrorInvalidHandle = 3;
         const int ErrorInvalidChannel = 4;
-        const int ErrorInvalidArgument = 5;
-        const int ErrorFile = 6;
 
         const uint SnapEncodeJpeg = 10;
         const long DownloadBytesPerSecond = 64;
@@ -163,7 +161,7 @@ namespace NinjaPlayer.DHNetSDK
                 {
                     return false;
                 }
-                play.Recording = CreateFile(fileName);
+                play.Recording = new FileStream(fileName, FileMode.Create, FileAccess.Write, FileShare.Read);
             }
             return true;
         }
@@ -234,12 +232,7 @@ namespace NinjaPlayer.DHNetSDK
         {
             lock (sync)
             {
-                var login = Find(logins, loginID, "login");
-                if (value == IntPtr.Zero)
-                {
-                    throw new DHNETClientException(ErrorInvalidArgument, "SetDeviceMode needs a pointer to the value.");
-                }
-                login.Modes[mode] = Marshal.ReadInt32(value);
+                Find(logins, loginID, "login").Modes[mode] = Marshal.ReadInt32(value);
             }
             return true;
         }
@@ -255,11 +248,6 @@ namespace NinjaPlayer.DHNetSDK
             {
                 Find(logins, loginID, "login");
                 CheckChannel(channel);
-                CheckWindow(startTime, endTime);
-                if (fileInfos == null)
-                {
-                    throw new DHNETClientException(ErrorInvalidArgument, "QueryRecordFile needs an array for the records.");
-                }
             }
 
             int count = 0;
@@ -285,24 +273,8 @@ namespace NinjaPlayer.DHNetSDK
             {
                 Find(logins, loginID, "login");
                 CheckChannel(channel);
-                DateTime start;
-                DateTime end;
-                try
-                {
-                    start = inInfo.stStartTime.ToDateTime();
-                    end = inInfo.stStopTime.ToDateTime();
-                }
-                catch (ArgumentOutOfRangeException)
-                {
-                    throw new DHNETClientException(ErrorInvalidArgument, "The playback start or stop time is not a valid date and time.");
-                }
-                if (end <= start)
-                {
-                    throw new DHNETClientException(ErrorInvalidArgument, "The playback must stop after it starts.");
-                }
-
                 var handle = NewHandle();
-                playBacks.Add(handle, new PlayBack(loginID, start, end));
+                playBacks.Add(handle, new PlayBack(loginID, inInfo.stStartTime.ToDateTime(), inInfo.stStopTime.ToDateTime()));
                 return handle;
             }
         }
@@ -351,7 +323,6 @@ namespace NinjaPlayer.DHNetSDK
             {
                 Find(logins, loginID, "login");
                 CheckChannel(channel);
-                CheckWindow(startTime, endTime);
 
                 long recordedTicks = 0;
                 foreach (var recording in Recordings(channel, startTime, endTime))
@@ -361,12 +332,8 @@ namespace NinjaPlayer.DHNetSDK
                     recordedTicks += (to - from).Ticks;
                 }
                 long total = recordedTicks / TimeSpan.TicksPerSecond * DownloadBytesPerSecond;
-                if (total > uint.MaxValue)
-                {
-                    throw new DHNETClientException(ErrorInvalidArgument, "The download is too long.");
-                }
 
-                var file = CreateFile(savedFileName);
+                var file = new FileStream(savedFileName, FileMode.Create, FileAccess.Write, FileShare.Read);
                 var handle = NewHandle();
                 var download = new Download(loginID);
                 var info = ToRecordInfo(startTime, endTime);
@@ -499,30 +466,6 @@ namespace NinjaPlayer.DHNetSDK
             if (channel < 0 || channel >= DHRecorderSettings.ChannelCount)
             {
                 throw new DHNETClientException(ErrorInvalidChannel, "Channel " + channel + " is not one of the recorder's " + DHRecorderSettings.ChannelCount + " channels.");
-            }
-        }
-
-        static void CheckWindow(DateTime startTime, DateTime endTime)
-        {
-            if (endTime < startTime)
-            {
-                throw new DHNETClientException(ErrorInvalidArgument, "The end time is before the start time.");
-            }
-        }
-
-        static FileStream CreateFile(string fileName)
-        {
-            if (string.IsNullOrEmpty(fileName))
-            {
-                throw new DHNETClientException(ErrorInvalidArgument, "A file name is needed.");
-            }
-            try
-            {
-                return new FileStream(fileName, FileMode.Create, FileAccess.Write, FileShare.Read);
-            }
-            catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException || ex is ArgumentException || ex is NotSupportedException)
-            {
-                throw new DHNETClientException(ErrorFile, "Cannot create " + fileName + ": " + ex.Message);
             }
         }
 

@@ -17,7 +17,7 @@ namespace Prism.Commands
         /// <summary>Creates the command; <paramref name="canExecute"/> may be null (always executable).</summary>
         public DelegateCommand(Action execute, Func<bool> canExecute = null)
         {
-            _execute = execute ?? throw new ArgumentNullException(nameof(execute));
+            _execute = execute;
             _canExecute = canExecute;
             _context = SynchronizationContext.Current;
         }
@@ -69,16 +69,7 @@ namespace Prism.Commands
                 body = unary.Operand;
             }
 
-            if (!(body is MemberExpression member))
-            {
-                throw new ArgumentException("The expression must name a property.", nameof(propertyExpression));
-            }
-
-            if (member.Expression == null)
-            {
-                return this;
-            }
-
+            var member = (MemberExpression)body;
             var getOwner = Expression.Lambda<Func<object>>(Expression.Convert(member.Expression, typeof(object))).Compile();
             if (getOwner() is INotifyPropertyChanged owner)
             {

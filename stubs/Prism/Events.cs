@@ -32,7 +32,11 @@ namespace Prism.Events
         }
     }
 
-    /// <summary>Base of all events; keeps the subscribers in order.</summary>
+    /// <summary>
+    /// Base of all events. The newest subscriber is called first: a view model that subscribes a
+    /// second handler to stop its playback relies on that handler running before the first one
+    /// drops its client.
+    /// </summary>
     public abstract class EventBase
     {
         private readonly List<Delegate> _subscribers = new List<Delegate>();
@@ -40,23 +44,20 @@ namespace Prism.Events
         /// <summary>Adds a subscriber.</summary>
         protected void AddSubscriber(Delegate subscriber)
         {
-            if (subscriber == null)
-            {
-                throw new ArgumentNullException(nameof(subscriber));
-            }
-
             lock (_subscribers)
             {
                 _subscribers.Add(subscriber);
             }
         }
 
-        /// <summary>A snapshot of the subscribers in subscription order.</summary>
+        /// <summary>A snapshot of the subscribers, newest first.</summary>
         protected Delegate[] GetSubscribers()
         {
             lock (_subscribers)
             {
-                return _subscribers.ToArray();
+                var subscribers = _subscribers.ToArray();
+                Array.Reverse(subscribers);
+                return subscribers;
             }
         }
     }
