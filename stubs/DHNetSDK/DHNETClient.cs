@@ -405,12 +405,13 @@ namespace NinjaPlayer.DHNetSDK
         }
 
         /// <summary>
-        /// Every scheduled recording of the channel, day by day, that overlaps [from, to].
+        /// Every scheduled recording of the channel, day by day, that overlaps [from, to], from the
+        /// day before, whose recording may run past midnight into from's day.
         /// </summary>
         static IEnumerable<(DateTime Start, DateTime End)> Recordings(int channel, DateTime from, DateTime to)
         {
             var schedule = DHRecorderSettings.GetSchedule(channel);
-            for (var day = from.Date; day <= to.Date; day = day.AddDays(1))
+            for (var day = from.Date.AddDays(-1); day <= to.Date; day = day.AddDays(1))
             {
                 foreach (var slot in schedule)
                 {

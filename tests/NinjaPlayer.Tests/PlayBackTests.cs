@@ -12,8 +12,8 @@ using Xunit;
 namespace NinjaPlayer.Tests
 {
     /// <summary>
-    /// Channel 0 of the stand-in recorder records 08:00–09:30 and 13:00–13:45 every day
-    /// (DHRecorder.ini).
+    /// Channel 0 of the stand-in recorder records 08:00–09:30 and 13:00–13:45 every day, channel 2
+    /// from 22:00 to 00:30 the next day (DHRecorder.ini).
     /// </summary>
     public class PlayBackTests
     {
@@ -27,9 +27,11 @@ namespace NinjaPlayer.Tests
 
             var wholeDay = program.PlayBackService.QueryTimeBlocks(Constants.DH_GUID, 0, day, day.AddDays(1).AddSeconds(-1));
             var clipped = program.PlayBackService.QueryTimeBlocks(Constants.DH_GUID, 0, day.AddHours(9), day.AddHours(13.5));
+            var toMidnight = program.PlayBackService.QueryTimeBlocks(Constants.DH_GUID, 2, day, day.AddDays(1));
 
             Assert.Equal(new[] { (28800, 34200), (46800, 49500) }, wholeDay.Select(p => (p.StartSecond, p.EndSecond)));
             Assert.Equal(new[] { (32400, 34200), (46800, 48600) }, clipped.Select(p => (p.StartSecond, p.EndSecond)));
+            Assert.Equal(new[] { (0, 1800), (79200, 86400) }, toMidnight.Select(p => (p.StartSecond, p.EndSecond)));
         }
 
         [Fact]

@@ -138,11 +138,15 @@ namespace NinjaPlayer.Clients
                 LoginHandle = DHNETClient.Login(setting.IPAddress, setting.Port, setting.UserName, setting.PassWord,
                                                                    EM_LOGIN_SPAC_CAP_TYPE.TCP, IntPtr.Zero, ref _deviceInfo);
                 
-                // Setting is stored only when the device returns a non-zero handle, so Setting is
-                // non-null only while a login is held.
+                // Setting is stored only when the device returns a non-zero handle and cleared
+                // otherwise, so Setting is non-null only while a login is held.
                 if (LoginHandle != IntPtr.Zero)
                 {
                     this.Setting = setting;
+                }
+                else
+                {
+                    this.Setting = null;
                 }
 
                 // A refused login is reported as false. Exceptions are logged and rethrown to the

@@ -23,6 +23,13 @@ namespace NinjaPlayer.PlayBack
 		public string GUID => "DH_GUID";
 
 		/// <summary>
+		/// The playback position callback, kept in a field so it stays reachable while native playback may call it.
+		/// </summary>
+		private readonly fDownLoadPosCallBack m_DownLoadPosCallBack = (lPlayHandle, dwTotalSize, dwDownLoadSize, dwUser) =>
+		{
+		};
+
+		/// <summary>
 		/// 获取视频通道数
 		/// </summary>
 		/// <param name="client"></param>
@@ -92,10 +99,8 @@ namespace NinjaPlayer.PlayBack
 			pDHInPlayBackByTimeInfo.stStopTime = timeEnd;
 
 			pDHInPlayBackByTimeInfo.hWnd = nativePlayerView.PlayHandle;
-			// The position callback is an empty lambda held only by the input struct.
-			pDHInPlayBackByTimeInfo.cbDownLoadPos = new fDownLoadPosCallBack((lPlayHandle, dwTotalSize, dwDownLoadSize, dwUser) =>
-			{
-			});
+			// The position callback is an empty lambda held by this service, not only by the input struct.
+			pDHInPlayBackByTimeInfo.cbDownLoadPos = m_DownLoadPosCallBack;
 
 			pDHInPlayBackByTimeInfo.dwPosUser = IntPtr.Zero;
 			pDHInPlayBackByTimeInfo.fDownLoadDataCallBack = null;
@@ -191,9 +196,8 @@ namespace NinjaPlayer.PlayBack
 			var playDHModel = process.Info as DHPlayBackDevice;
 			if (playDHModel == null)
 			{
-				// The suffix is a plain string, not interpolated, so it appears literally in the
-				// message.
-				throw new InvalidOperationException(string.Format("{0} is not a {1}.", nameof(process.Info), nameof(DHPlayBackDevice)) + "({nameof(process.GUID)}):{process.GUID}");
+				// The suffix names the process by its GUID.
+				throw new InvalidOperationException(string.Format("{0} is not a {1}.", nameof(process.Info), nameof(DHPlayBackDevice)) + $"({nameof(process.GUID)}):{process.GUID}");
 			}
 
 			// A null PlayerView gives null, not Zero, so this check passes and the Refresh in
@@ -251,11 +255,10 @@ namespace NinjaPlayer.PlayBack
 					var _startTime = fileInfos[i].starttime.ToDateTime() < startTime ? NET_TIME.FromDateTime(startTime) : fileInfos[i].starttime;
 					var _endTime = fileInfos[i].endtime.ToDateTime() > endTime ? NET_TIME.FromDateTime(endTime) : fileInfos[i].endtime;
 
-					// Only the time of day is kept, so blocks are seconds since midnight; 01:02:03
-					// gives 3723. A block crossing midnight ends up with end ≤ start and is
-					// dropped.
+					// Blocks are seconds since the midnight before their start; 01:02:03 gives 3723,
+					// and an end at the next midnight gives 86400.
 					var totalSecs1 = (int)_startTime.dwHour * 60 * 60 + (int)_startTime.dwMinute * 60 + (int)_startTime.dwSecond;
-					var totalSecs2 = (int)_endTime.dwHour * 60 * 60 + (int)_endTime.dwMinute * 60 + (int)_endTime.dwSecond;
+					var totalSecs2 = (int)(_endTime.ToDateTime() - _startTime.ToDateTime().Date).TotalSeconds;
 
 					if (totalSecs2 > totalSecs1)
 					{
@@ -345,10 +348,10 @@ namespace NinjaPlayer.PlayBack
 
 				return process;
 			}
-			catch
+			catch (Exception ex)
 			{
-				// Any failure, including one thrown by the native call, yields null with nothing
-				// logged.
+				// Any failure, including one thrown by the native call, is logged and yields null.
+				EventLogger.Logger.WriteCallerLine(ex.Message, nameof(StartDownload));
 				return null;
 			}
 		}
@@ -458,13 +461,17 @@ namespace NinjaPlayer.PlayBack
 					try
 					{
 						var result = DHNETClient.PlayBackControl(playDHModel.PlayBackHandle, PlayBackType.Fast);
+						if (!result)
+						{
+							break;
+						}
 						curSpeed++;
 					}
 					catch (Exception ex)
 					{
 						EventLogger.Logger.WriteCallerLine(ex.Message, nameof(SetPlaySpeed));
-						// After an exception the loop stops, and the speed reached so far is
-						// returned, not the speed requested.
+						// After a refusal or an exception the loop stops, and the speed reached so
+						// far is returned, not the speed requested.
 						break;
 					}
 				}
@@ -477,6 +484,10 @@ namespace NinjaPlayer.PlayBack
 					try
 					{
 						var result = DHNETClient.PlayBackControl(playDHModel.PlayBackHandle, PlayBackType.Slow);
+						if (!result)
+						{
+							break;
+						}
 						curSpeed--;
 					}
 					catch (Exception ex)

@@ -20,11 +20,12 @@ namespace NinjaPlayer.RealPlay
 	public class DHRealPlayerClientService : IRealPlayClientService
 	{
 		/// <summary>
-		/// These fields are never assigned; RealStart passes fresh delegate instances straight to
-		/// the native call instead.
+		/// The callbacks every RealStart hands to the native call, kept here so they stay reachable
+		/// while native playback may still call them; the last one set for snapshots likewise.
 		/// </summary>
-		private fRealDataCallBackEx m_RealDataCallBack;
-		private fRealPlayDisConnectCallBack m_RealPlayDisConnectCallBack;
+		private fRealDataCallBackEx m_RealDataCallBack = (lRealHandle, dwDataType, pBuffer, dwBufSize, param, dwUser) => { };
+		private fRealPlayDisConnectCallBack m_RealPlayDisConnectCallBack = (lRealHandle, dwEventType, param, dwUser) => { };
+		private fSnapRevCallBack m_SnapRevCallBack;
 
 		/// <summary>
 		/// 唯一标识
@@ -68,12 +69,11 @@ namespace NinjaPlayer.RealPlay
 
             try
             {
-                // The data and disconnect callbacks are created inline and not stored in any
-                // field, so nothing here keeps them reachable while native playback may still call
-                // them.
+                // The data and disconnect callbacks come from the fields above, so they stay
+                // reachable while native playback may still call them.
                 IntPtr m_RealHandle = DHNETClient.StartRealPlay(dhClient.LoginHandle, setting.ChannelNo, nativePlayerView.PlayHandle, EM_RealPlayType.Realplay,
-                    new fRealDataCallBackEx((lRealHandle, dwDataType, pBuffer, dwBufSize, param, dwUser) => { }),
-                        new fRealPlayDisConnectCallBack((lRealHandle, dwEventType, param, dwUser) => { }), IntPtr.Zero, setting.TimeOut);
+                    m_RealDataCallBack,
+                        m_RealPlayDisConnectCallBack, IntPtr.Zero, setting.TimeOut);
 
                 // GUID is copied onto the process so callers can route it back to the service that
                 // exports the same GUID.
@@ -255,8 +255,8 @@ namespace NinjaPlayer.RealPlay
 			try
 			{
 				// The snapshot callback is registered again on every Capture call, and each
-				// registration captures that call's fileName.
-				DHNETClient.SetSnapRevCallBack(new fSnapRevCallBack((lLoginID, pBuf, RevLen, EncodeType, CmdSerial, dwUser) =>
+				// registration captures that call's fileName; the field keeps it reachable.
+				DHNETClient.SetSnapRevCallBack(m_SnapRevCallBack = new fSnapRevCallBack((lLoginID, pBuf, RevLen, EncodeType, CmdSerial, dwUser) =>
 				{
 					var folder = "";
 					try
