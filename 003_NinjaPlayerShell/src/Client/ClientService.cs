@@ -74,6 +74,8 @@ namespace NinjaPlayerShell.Client
             }catch(Exception e)
             {
                 EventLogger.Logger.WriteCallerLine(e.Message);
+                // Rethrows after logging so the caller can show the message.
+                throw;
             }
             return false;
         }

@@ -77,7 +77,7 @@ namespace NinjaPlayerShell.Shell
                 return;
             }
             // Does nothing before the shell window exists.
-            Shell.Cursor = System.Windows.Input.Cursors.Hand;
+            Shell.Cursor = System.Windows.Input.Cursors.Wait;
         }
         /// <summary>
         /// 设置UI的“非执行中”状态

@@ -20,7 +20,7 @@ namespace NinjaPlayerShell.PlayBack.Models
                 catch (Exception ex)
                 {
                     Logger.WriteCallerLine(ex.Message, nameof(Label));
-                    return string.Format("Port {0}", ChannelNo);
+                    return string.Format("Port {0}", ChannelNo + 1);
                 }
             }
         }

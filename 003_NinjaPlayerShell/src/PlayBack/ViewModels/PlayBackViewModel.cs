@@ -425,6 +425,7 @@ namespace NinjaPlayerShell.PlayBack.ViewModels
                     _playProcess = null;
                     _playProcess = null;
                     m_PlayBack_StartSpan = null;
+                    IsPlaying = false;
                 }
             }
             catch (Exception ex)
@@ -444,7 +445,7 @@ namespace NinjaPlayerShell.PlayBack.ViewModels
         #region 播放控制
 
         /// <summary>
-        /// 执行播放控制，随后调用 act
+        /// 执行播放控制，成功后调用 act
         /// </summary>
         /// <param name="proAct"></param>
         /// <param name="act"></param>
@@ -462,14 +463,17 @@ namespace NinjaPlayerShell.PlayBack.ViewModels
 
             try
             {
-                proAct.Invoke(_playProcess);
+                // act follows only a control that succeeded.
+                if (proAct.Invoke(_playProcess))
+                {
+                    act?.Invoke();
+                }
             }
             catch (Exception ex)
             {
                 Logger.WriteCallerLine(ex.Message, nameof(SetPlayControl));
                 MsgBoxService.ShowError(ex.Message);
             }
-            act?.Invoke();
         }
 
         DelegateCommand _playCommand;
@@ -671,13 +675,15 @@ namespace NinjaPlayerShell.PlayBack.ViewModels
                             StartDownload(dialog.FileName);
                         });
 
-                        if (_downloadProcess != null)
+                        // Kept here, since StopDownload clears the field.
+                        var downloadProcess = _downloadProcess;
+                        if (downloadProcess != null)
                         {
                             // The progress handler is attached from a pool thread, so updates
                             // fired before it attaches are missed.
                             ThreadPool.QueueUserWorkItem(obj =>
                             {
-                                _downloadProcess.OnProcessUpdated += (xsender, e) =>
+                                downloadProcess.OnProcessUpdated += (xsender, e) =>
                                 {
                                     // Only reports while incomplete, e.g. 250 of 1000 bytes shows
                                     // 25 percent. A zero totalSize is never divided by, since no
@@ -691,11 +697,13 @@ namespace NinjaPlayerShell.PlayBack.ViewModels
                             });
 
                             // Polls every 500 ms until the download exits or the user cancels; a
-                            // null process counts as exited.
+                            // null process counts as exited. An exited download is stopped, which
+                            // releases it so the next download can start.
                             while (!processDialog.CancellationPending)
                             {
                                 if (_downloadProcess?.HasExited ?? true)
                                 {
+                                    StopDownload();
                                     break;
                                 }
 
@@ -707,7 +715,7 @@ namespace NinjaPlayerShell.PlayBack.ViewModels
                             if (processDialog.CancellationPending)
                             {
                                 StopDownload();
-                                _downloadProcess?.WaitForExit();
+                                downloadProcess.WaitForExit();
                             }
                         }
                     };
@@ -746,7 +754,7 @@ namespace NinjaPlayerShell.PlayBack.ViewModels
                 var downloadSetting = new DownloadSetting(PlayDate.Value, PlayDate.Value.AddDays(1).AddSeconds(-1), SelectedPlayChannel.ChannelNo, path);
                 _downloadProcess = _playBackService.StartDownload(_curplayBackClientService.GUID, downloadSetting);
 
-                IsDownloading = true;
+                IsDownloading = _downloadProcess != null;
             }
             catch (Exception ex)
             {

@@ -52,6 +52,9 @@ namespace NinjaPlayerShell.PlayBack.Views
             get { return currentTimeOfSecond; }
             set
             {
+                // A thumb at the far right or a click past the track's end gives a full day or
+                // more, which is held at the day's last second so the hour stays below 24.
+                value = Math.Min(value, 24 * 3600 - 1);
                 if (value == currentTimeOfSecond)
                     return;
 

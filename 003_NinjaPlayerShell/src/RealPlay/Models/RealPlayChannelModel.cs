@@ -25,8 +25,8 @@ namespace NinjaPlayerShell.RealPlay.Models
                 {
                     EventLogger.Logger.WriteCallerLine(ex.Message, nameof(Label));
 
-                    // The fallback text shows the zero-based number, unlike the formatted label.
-                    return string.Format("Port {0}", ChannelNo);
+                    // The fallback text is one-based too.
+                    return string.Format("Port {0}", ChannelNo+1);
                 }
             }
         }

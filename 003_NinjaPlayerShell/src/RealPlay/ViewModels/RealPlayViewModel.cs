@@ -340,9 +340,10 @@ namespace NinjaPlayerShell.RealPlay.ViewModels
                             }
                             _realPlayService.SaveReal(this.ScreensLayerViewModel.SelectedScreen.RealPlayeProcess, dlg.FileName);
                         }
-                        catch (Exception)
+                        catch (Exception ex)
                         {
-                            
+                            EventLogger.Logger.WriteCallerLine(ex.Message, nameof(SaveRealDataCommand));
+                            MsgBoxService.ShowError(ex.Message);
                         }
                     }
                 }));
