@@ -23,11 +23,10 @@ namespace NinjaPlayer.PlayBack
 		public string GUID => "DH_GUID";
 
 		/// <summary>
-		/// The playback position callback, kept in a field so it stays reachable while native playback may call it.
+		/// The playback position callback, kept in a field so it stays reachable while native
+		/// playback may call it.
 		/// </summary>
-		private readonly fDownLoadPosCallBack m_DownLoadPosCallBack = (lPlayHandle, dwTotalSize, dwDownLoadSize, dwUser) =>
-		{
-		};
+		private readonly fDownLoadPosCallBack m_DownLoadPosCallBack = (lPlayHandle, dwTotalSize, dwDownLoadSize, dwUser) => { };
 
 		/// <summary>
 		/// 获取视频通道数
@@ -99,7 +98,8 @@ namespace NinjaPlayer.PlayBack
 			pDHInPlayBackByTimeInfo.stStopTime = timeEnd;
 
 			pDHInPlayBackByTimeInfo.hWnd = nativePlayerView.PlayHandle;
-			// The position callback is an empty lambda held by this service, not only by the input struct.
+			// The position callback is an empty lambda held by this service, not only by the input
+			// struct.
 			pDHInPlayBackByTimeInfo.cbDownLoadPos = m_DownLoadPosCallBack;
 
 			pDHInPlayBackByTimeInfo.dwPosUser = IntPtr.Zero;

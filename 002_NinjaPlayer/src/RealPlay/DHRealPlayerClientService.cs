@@ -72,8 +72,7 @@ namespace NinjaPlayer.RealPlay
                 // The data and disconnect callbacks come from the fields above, so they stay
                 // reachable while native playback may still call them.
                 IntPtr m_RealHandle = DHNETClient.StartRealPlay(dhClient.LoginHandle, setting.ChannelNo, nativePlayerView.PlayHandle, EM_RealPlayType.Realplay,
-                    m_RealDataCallBack,
-                        m_RealPlayDisConnectCallBack, IntPtr.Zero, setting.TimeOut);
+                    m_RealDataCallBack, m_RealPlayDisConnectCallBack, IntPtr.Zero, setting.TimeOut);
 
                 // GUID is copied onto the process so callers can route it back to the service that
                 // exports the same GUID.
