@@ -27,7 +27,7 @@ namespace NinjaPlayerShell.Client.Views
         /// The login window is resolved on each click and shown as a dialog; a missing window is
         /// logged and reported.
         /// </summary>
-        private void Button_Click(object sender, RoutedEventArgs e)
+        private void LoginButton_Click(object sender, RoutedEventArgs e)
         {
             var login = ServiceProvider.Current.GetInstance<Login>();
             if(login == null)
@@ -45,7 +45,7 @@ namespace NinjaPlayerShell.Client.Views
         /// Logout errors, including having no current client, are deliberately ignored here and not
         /// shown to the user.
         /// </summary>
-        private void Button_Click_1(object sender, RoutedEventArgs e)
+        private void LogoutButton_Click(object sender, RoutedEventArgs e)
         {
             try
             {

@@ -17,27 +17,27 @@ namespace NinjaPlayerShell.PlayBack.Views
     /// </summary>
     public partial class DayTimePick : UserControl
     {
-        private Thumb thumb1;
-        private Thumb thumb2;
-        private Border trackBackground1;
-        private Border trackBackground2;
+        private Thumb thumbForMinutes;
+        private Thumb thumbForHours;
+        private Border trackBackgroundForMinutes;
+        private Border trackBackgroundForHours;
         /// <summary>
         /// Canvas left of the selection range, read once on load and added to every block so blocks
         /// line up with the track.
         /// </summary>
         double timeBlockZeroOffset = 0;//时间块0的显示左边位置（闹钟当前显示的时间为0）
 
-        private Rectangle selectionBlock1;
-        private Rectangle selectionBlock2;
+        private Rectangle selectionBlockForMinutes;
+        private Rectangle selectionBlockForHours;
 
-        private Canvas timeBlockParentCanvas1;
-        private Canvas timeBlockParentCanvas2;
+        private Canvas timeBlockParentCanvasForMinutes;
+        private Canvas timeBlockParentCanvasForHours;
         /// <summary>
         /// One list of clipped rectangles per hour of the day, built lazily; a null entry means
         /// that hour has no recording.
         /// </summary>
         List<Rectangle>[] recInSliderSeconds = new List<Rectangle>[24];
-        List<Rectangle> recInSlider2 = new List<Rectangle>();
+        List<Rectangle> recInSliderForHours = new List<Rectangle>();
 
         List<TimeBlockArg> timeBlockList = new List<TimeBlockArg>();
 
@@ -60,10 +60,10 @@ namespace NinjaPlayerShell.PlayBack.Views
 
                 currentTimeOfSecond = value;
                 // A slider under drag is left alone so the drag is not fought by its own update.
-                if (!thumb1.IsDragging)
+                if (!thumbForMinutes.IsDragging)
                     sliderForMinutes.Value = value % 3600;
 
-                if (!thumb2.IsDragging)
+                if (!thumbForHours.IsDragging)
                     sliderForHours.Value = value / 60;
 
                 // Moving into another hour swaps the minute bar's blocks for that hour's list.
@@ -82,11 +82,11 @@ namespace NinjaPlayerShell.PlayBack.Views
 
                 currentTimeOfHour = value;
                 // Only the current hour's rectangles are ever on this canvas.
-                timeBlockParentCanvas1.Children.Clear();
+                timeBlockParentCanvasForMinutes.Children.Clear();
                 if (recInSliderSeconds[currentTimeOfHour] != null)
                     foreach (var b in recInSliderSeconds[currentTimeOfHour])
                     {
-                        timeBlockParentCanvas1.Children.Add(b);
+                        timeBlockParentCanvasForMinutes.Children.Add(b);
                     }
             }
         }
@@ -105,7 +105,7 @@ namespace NinjaPlayerShell.PlayBack.Views
                 sliderForMinutes_AddBlock(block.StartSecond, block.EndSecond, this.FindResource("RecBack3") as Brush, i);
             }
 
-            slider2_AddBlock(block.StartSecond, block.EndSecond, this.FindResource("RecBack") as Brush);
+            sliderForHours_AddBlock(block.StartSecond, block.EndSecond, this.FindResource("RecBack") as Brush);
 
             timeBlockList.Add(block);
             return 0;
@@ -120,9 +120,9 @@ namespace NinjaPlayerShell.PlayBack.Views
             {
                 item?.Clear();
             }
-            recInSlider2.Clear();
-            timeBlockParentCanvas1.Children.Clear();
-            timeBlockParentCanvas2.Children.Clear();
+            recInSliderForHours.Clear();
+            timeBlockParentCanvasForMinutes.Children.Clear();
+            timeBlockParentCanvasForHours.Children.Clear();
             timeBlockList.Clear();
         }
 
@@ -146,7 +146,7 @@ namespace NinjaPlayerShell.PlayBack.Views
         /// <summary>
         /// 初始化slider
         /// </summary>
-        void InitSlider1()
+        void InitSliderForMinutes()
         {
             var ticksGrid = sliderForMinutes.Template.FindName("TopTickNumGrid", sliderForMinutes) as UniformGrid;
             // Twelve labels of five minutes each; the first comes from the template and the rest
@@ -160,24 +160,24 @@ namespace NinjaPlayerShell.PlayBack.Views
                 textBlock.Text = (i * 5).ToString();
                 ticksGrid.Children.Add(textBlock);
             }
-            thumb1 = sliderForMinutes.Template.FindName("Thumb", sliderForMinutes) as Thumb;
-            trackBackground1 = sliderForMinutes.Template.FindName("TrackBackground", sliderForMinutes) as Border;
-            selectionBlock1 = sliderForMinutes.Template.FindName("PART_SelectionRange", sliderForMinutes) as Rectangle;
+            thumbForMinutes = sliderForMinutes.Template.FindName("Thumb", sliderForMinutes) as Thumb;
+            trackBackgroundForMinutes = sliderForMinutes.Template.FindName("TrackBackground", sliderForMinutes) as Border;
+            selectionBlockForMinutes = sliderForMinutes.Template.FindName("PART_SelectionRange", sliderForMinutes) as Rectangle;
 
             // Time blocks are drawn as siblings of the selection range so they share its
             // coordinate space.
-            timeBlockParentCanvas1 = selectionBlock1.Parent as Canvas;
+            timeBlockParentCanvasForMinutes = selectionBlockForMinutes.Parent as Canvas;
 
 
-            sliderForMinutes.MouseLeftButtonUp += slider1_MouseLeftButtonUp;
-            thumb1.DragDelta += (a, b) =>
+            sliderForMinutes.MouseLeftButtonUp += sliderForMinutes_MouseLeftButtonUp;
+            thumbForMinutes.DragDelta += (a, b) =>
             {
                 // Keeps the hour and replaces only the seconds within it, e.g. 7265 with a value
                 // of 30 gives 7230.
                 CurrentTimeOfSecond = CurrentTimeOfSecond / 3600 * 3600 + (int)sliderForMinutes.Value;
             };
 
-            thumb1.DragCompleted += (a, b) =>
+            thumbForMinutes.DragCompleted += (a, b) =>
             {
                 CurrentTimeOfSecond = CurrentTimeOfSecond / 3600 * 3600 + (int)sliderForMinutes.Value;
                 // Publishing happens only when the drag ends, not on every delta.
@@ -185,7 +185,7 @@ namespace NinjaPlayerShell.PlayBack.Views
             };
         }
 
-        void InitSlider2()
+        void InitSliderForHours()
         {
             var ticksGrid = sliderForMinutes.Template.FindName("BottomTickNumGrid", sliderForHours) as UniformGrid;
             // One label per hour, 1 to 23 added after the template's first.
@@ -195,34 +195,34 @@ namespace NinjaPlayerShell.PlayBack.Views
             {
                 var textBlock = new TextBlock();
                 textBlock.Style = elementForCopy.Style;
-                textBlock.Text = (i).ToString();
+                textBlock.Text = i.ToString();
                 ticksGrid.Children.Add(textBlock);
             }
-            thumb2 = sliderForHours.Template.FindName("Thumb", sliderForHours) as Thumb;
-            trackBackground2 = sliderForHours.Template.FindName("TrackBackground", sliderForHours) as Border;
-            selectionBlock2 = sliderForHours.Template.FindName("PART_SelectionRange", sliderForHours) as Rectangle;
+            thumbForHours = sliderForHours.Template.FindName("Thumb", sliderForHours) as Thumb;
+            trackBackgroundForHours = sliderForHours.Template.FindName("TrackBackground", sliderForHours) as Border;
+            selectionBlockForHours = sliderForHours.Template.FindName("PART_SelectionRange", sliderForHours) as Rectangle;
 
-            timeBlockParentCanvas2 = selectionBlock2.Parent as Canvas;
+            timeBlockParentCanvasForHours = selectionBlockForHours.Parent as Canvas;
 
-            sliderForHours.MouseLeftButtonUp += slider2_MouseLeftButtonUp;
-            thumb2.DragDelta += (a, b) =>
+            sliderForHours.MouseLeftButtonUp += sliderForHours_MouseLeftButtonUp;
+            thumbForHours.DragDelta += (a, b) =>
             {
                 // The hour bar value is in minutes, so it is scaled back to seconds.
                 CurrentTimeOfSecond = (int)(sliderForHours.Value * 60);
             };
 
-            thumb2.DragCompleted += (a, b) =>
+            thumbForHours.DragCompleted += (a, b) =>
             {
                 CurrentTimeOfSecond = (int)(sliderForHours.Value * 60);
                 PubEventHelper.Publish<TimeClickEvent, TimeSpan?>(TimeSpan.FromSeconds(CurrentTimeOfSecond));
             };
         }
 
-        private void slider1_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
+        private void sliderForMinutes_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
-            var mouseLoc1 = e.GetPosition(sender as IInputElement);
+            var mouseLocation = e.GetPosition(sender as IInputElement);
             // Click position as a share of the track width, mapped into the current hour.
-            CurrentTimeOfSecond = CurrentTimeOfSecond / 3600 * 3600 + (int)(mouseLoc1.X / trackBackground1.ActualWidth * sliderForMinutes.Maximum);
+            CurrentTimeOfSecond = CurrentTimeOfSecond / 3600 * 3600 + (int)(mouseLocation.X / trackBackgroundForMinutes.ActualWidth * sliderForMinutes.Maximum);
 
             //这里要解决一个同步问题,不能明白，如果不异步的话，无法找到有录像的时间块
             this.Dispatcher.BeginInvoke(new Action(() =>
@@ -231,11 +231,11 @@ namespace NinjaPlayerShell.PlayBack.Views
             }), System.Windows.Threading.DispatcherPriority.Background);
         }
 
-        private void slider2_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
+        private void sliderForHours_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
-            var mouseLoc1 = e.GetPosition(sender as IInputElement);
+            var mouseLocation = e.GetPosition(sender as IInputElement);
             // Click position mapped onto the whole day in seconds.
-            CurrentTimeOfSecond = (int)(mouseLoc1.X / trackBackground2.ActualWidth * sliderForHours.Maximum * 60);
+            CurrentTimeOfSecond = (int)(mouseLocation.X / trackBackgroundForHours.ActualWidth * sliderForHours.Maximum * 60);
 
             //这里要解决一个同步问题,不能明白，如果不异步的话，无法找到有录像的时间块
             this.Dispatcher.BeginInvoke(new Action(() =>
@@ -249,48 +249,48 @@ namespace NinjaPlayerShell.PlayBack.Views
         /// </summary>
         /// <param name="nStartSecondOfOneDay"></param>
         /// <param name="nEndSecondOfOneDay"></param>
-        private void sliderForMinutes_AddBlock(int nStartSecondOfOneDay, int nEndSecondOfOneDay, Brush brush, int nSlider1Index)
+        private void sliderForMinutes_AddBlock(int nStartSecondOfOneDay, int nEndSecondOfOneDay, Brush brush, int nHourIndex)
         {
             // Skip blocks that do not overlap this hour at all.
-            if (nStartSecondOfOneDay >= (nSlider1Index + 1) * 3600 || nEndSecondOfOneDay < nSlider1Index * 3600)
+            if (nStartSecondOfOneDay >= (nHourIndex + 1) * 3600 || nEndSecondOfOneDay < nHourIndex * 3600)
             {
                 return;
             }
 
-            nStartSecondOfOneDay = nStartSecondOfOneDay < nSlider1Index * 3600 ? nSlider1Index * 3600 : nStartSecondOfOneDay;
+            nStartSecondOfOneDay = nStartSecondOfOneDay < nHourIndex * 3600 ? nHourIndex * 3600 : nStartSecondOfOneDay;
             // Clip the block to this hour, e.g. 3000 to 4000 in hour 0 becomes 3000 to 3599.
-            nEndSecondOfOneDay = nEndSecondOfOneDay >= (nSlider1Index + 1) * 3600 ? (nSlider1Index + 1) * 3600 - 1 : nEndSecondOfOneDay;
+            nEndSecondOfOneDay = nEndSecondOfOneDay >= (nHourIndex + 1) * 3600 ? (nHourIndex + 1) * 3600 - 1 : nEndSecondOfOneDay;
 
             Rectangle rec = new Rectangle();
             rec.SnapsToDevicePixels = false;
             rec.Fill = brush;
-            rec.Height = selectionBlock1.Height;
+            rec.Height = selectionBlockForMinutes.Height;
             // Widths depend on ActualWidth, so blocks added before layout would have zero size.
-            rec.Width = (nEndSecondOfOneDay - nStartSecondOfOneDay) / sliderForMinutes.Maximum * trackBackground1.ActualWidth;
-            var leftOffset = ((nStartSecondOfOneDay - nSlider1Index * 3600) / sliderForMinutes.Maximum) * trackBackground1.ActualWidth + timeBlockZeroOffset;
+            rec.Width = (nEndSecondOfOneDay - nStartSecondOfOneDay) / sliderForMinutes.Maximum * trackBackgroundForMinutes.ActualWidth;
+            var leftOffset = ((nStartSecondOfOneDay - nHourIndex * 3600) / sliderForMinutes.Maximum) * trackBackgroundForMinutes.ActualWidth + timeBlockZeroOffset;
             Canvas.SetLeft(rec, leftOffset);
 
-            if (recInSliderSeconds[nSlider1Index] == null)
-                recInSliderSeconds[nSlider1Index] = new List<Rectangle>();
-            recInSliderSeconds[nSlider1Index].Add(rec);
+            if (recInSliderSeconds[nHourIndex] == null)
+                recInSliderSeconds[nHourIndex] = new List<Rectangle>();
+            recInSliderSeconds[nHourIndex].Add(rec);
 
             // Other hours are kept in the list until CurrentTimeOfHour moves to them.
-            if (nSlider1Index == CurrentTimeOfHour)
-                timeBlockParentCanvas1.Children.Add(rec);
+            if (nHourIndex == CurrentTimeOfHour)
+                timeBlockParentCanvasForMinutes.Children.Add(rec);
         }
 
-        private void slider2_AddBlock(int nStartSecondOfOneDay, int nEndSecondOfOneDay, Brush brush)
+        private void sliderForHours_AddBlock(int nStartSecondOfOneDay, int nEndSecondOfOneDay, Brush brush)
         {
             Rectangle rec = new Rectangle();
             rec.SnapsToDevicePixels = false;
             rec.Fill = brush;
-            rec.Height = selectionBlock1.Height;
+            rec.Height = selectionBlockForMinutes.Height;
             // Integer division by 60 drops partial minutes before scaling.
-            rec.Width = (nEndSecondOfOneDay - nStartSecondOfOneDay) / 60 / sliderForHours.Maximum * trackBackground2.ActualWidth;
-            var leftOffset = ((nStartSecondOfOneDay) / 60 / sliderForHours.Maximum) * trackBackground2.ActualWidth + timeBlockZeroOffset;
+            rec.Width = (nEndSecondOfOneDay - nStartSecondOfOneDay) / 60 / sliderForHours.Maximum * trackBackgroundForHours.ActualWidth;
+            var leftOffset = ((nStartSecondOfOneDay) / 60 / sliderForHours.Maximum) * trackBackgroundForHours.ActualWidth + timeBlockZeroOffset;
             Canvas.SetLeft(rec, leftOffset);
 
-            timeBlockParentCanvas2.Children.Add(rec);
+            timeBlockParentCanvasForHours.Children.Add(rec);
         }
 
         private void sliderForMinutes_DragEnter(object sender, DragEventArgs e)
@@ -305,11 +305,11 @@ namespace NinjaPlayerShell.PlayBack.Views
             // run once only.
             if (!_loaded)
             {
-                InitSlider1();
-                InitSlider2();
-                // Read after the sliders are set up, since selectionBlock1 comes from the
+                InitSliderForMinutes();
+                InitSliderForHours();
+                // Read after the sliders are set up, since selectionBlockForMinutes comes from the
                 // template.
-                timeBlockZeroOffset = Canvas.GetLeft(selectionBlock1);
+                timeBlockZeroOffset = Canvas.GetLeft(selectionBlockForMinutes);
                 _loaded = true;
             }
         }
