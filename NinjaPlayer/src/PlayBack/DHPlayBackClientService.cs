@@ -20,7 +20,7 @@ namespace NinjaPlayer.PlayBack
 		/// <summary>
 		/// 唯一标识
 		/// </summary>
-		public string GUID => "DH_GUID";
+		public string GUID => Constants.DH_GUID;
 
 		/// <summary>
 		/// The playback position callback, kept in a field so it stays reachable while native
@@ -94,8 +94,7 @@ namespace NinjaPlayer.PlayBack
 			var pDHOutPlayBackByTimeInfo = new NET_OUT_PLAY_BACK_BY_TIME_INFO();
 			pDHInPlayBackByTimeInfo.stStartTime = NET_TIME.FromDateTime(setting.StartDate);
 			// Playback always covers the 24 hours starting at StartDate, whatever the time of day.
-			NET_TIME timeEnd = NET_TIME.FromDateTime(setting.StartDate.AddDays(1));
-			pDHInPlayBackByTimeInfo.stStopTime = timeEnd;
+			pDHInPlayBackByTimeInfo.stStopTime = NET_TIME.FromDateTime(setting.StartDate.AddDays(1));
 
 			pDHInPlayBackByTimeInfo.hWnd = nativePlayerView.PlayHandle;
 			// The position callback is an empty lambda held by this service, not only by the input
@@ -128,7 +127,7 @@ namespace NinjaPlayer.PlayBack
 			{
 				// Device stream and record modes are set before PlayBackByTime; a failure there is
 				// shown in a message box and does not stop playback from starting.
-				SetDeviceModel(nStreamType, emRecordType, dhClient.LoginHandle);
+				SetDeviceMode(nStreamType, emRecordType, dhClient.LoginHandle);
 
 				var lPlayBackHandle = DHNETClient.PlayBackByTime(dhClient.LoginHandle, setting.ChannelNo,
 						pDHInPlayBackByTimeInfo, ref pDHOutPlayBackByTimeInfo);
@@ -146,7 +145,7 @@ namespace NinjaPlayer.PlayBack
 
 		//设置设备工作模式
 
-		public void SetDeviceModel(int nStreamType, EM_RECORD_TYPE emRecordType , IntPtr m_LoginHandle)
+		public void SetDeviceMode(int nStreamType, EM_RECORD_TYPE emRecordType , IntPtr loginHandle)
 		{
             IntPtr unStreamType = IntPtr.Zero;
 			IntPtr unRecordType = IntPtr.Zero;
@@ -156,13 +155,12 @@ namespace NinjaPlayer.PlayBack
 				// Each value is copied into its own HGlobal block, and both blocks are freed in
 				// finally even when an allocation or call fails.
 				Marshal.StructureToPtr(nStreamType, unStreamType, true); //码流类型
-				DHNETClient.SetDeviceMode(m_LoginHandle, EM_USEDEV_MODE.RECORD_STREAM_TYPE, unStreamType);
+				DHNETClient.SetDeviceMode(loginHandle, EM_USEDEV_MODE.RECORD_STREAM_TYPE, unStreamType);
 
 
-				var tmp = emRecordType;   //录像类型
 				unRecordType = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(int)));
-				Marshal.StructureToPtr((int)tmp, unRecordType, true);
-				DHNETClient.SetDeviceMode(m_LoginHandle, EM_USEDEV_MODE.RECORD_TYPE, unRecordType);
+				Marshal.StructureToPtr((int)emRecordType, unRecordType, true); //录像类型
+				DHNETClient.SetDeviceMode(loginHandle, EM_USEDEV_MODE.RECORD_TYPE, unRecordType);
 
 				return;
 			}
@@ -245,7 +243,7 @@ namespace NinjaPlayer.PlayBack
 				var fileInfos = new NET_RECORDFILE_INFO[2000];
 				int nFileCount = 0;
 				//查询回放录像
-				var ret = DHNETClient.QueryRecordFile(dhClient.LoginHandle, channelNo, EM_QUERY_RECORD_TYPE.ALL, startTime, endTime, null, ref fileInfos, ref nFileCount);
+				DHNETClient.QueryRecordFile(dhClient.LoginHandle, channelNo, EM_QUERY_RECORD_TYPE.ALL, startTime, endTime, null, ref fileInfos, ref nFileCount);
 
 				//对于重叠的时间段，调整开始时间，舍弃重叠段。
 				for (int i = 0; i < Math.Min(nFileCount, fileInfos.Length); ++i)
@@ -257,12 +255,12 @@ namespace NinjaPlayer.PlayBack
 
 					// Blocks are seconds since the midnight before their start; 01:02:03 gives 3723,
 					// and an end at the next midnight gives 86400.
-					var totalSecs1 = (int)_startTime.dwHour * 60 * 60 + (int)_startTime.dwMinute * 60 + (int)_startTime.dwSecond;
-					var totalSecs2 = (int)(_endTime.ToDateTime() - _startTime.ToDateTime().Date).TotalSeconds;
+					var startSeconds = (int)_startTime.dwHour * 60 * 60 + (int)_startTime.dwMinute * 60 + (int)_startTime.dwSecond;
+					var endSeconds = (int)(_endTime.ToDateTime() - _startTime.ToDateTime().Date).TotalSeconds;
 
-					if (totalSecs2 > totalSecs1)
+					if (endSeconds > startSeconds)
 					{
-						result.Add(new TimeBlockArg(totalSecs1, totalSecs2));
+						result.Add(new TimeBlockArg(startSeconds, endSeconds));
 					}
 				}
 
@@ -299,7 +297,7 @@ namespace NinjaPlayer.PlayBack
 			NET_TIME lpTotalTime = new NET_TIME();
 			try
 			{
-				var ret = DHNETClient.GetPlayBackOsdTime(playDHModel.PlayBackHandle, ref lpOsdTime, ref lpDrawTime, ref lpTotalTime);
+				DHNETClient.GetPlayBackOsdTime(playDHModel.PlayBackHandle, ref lpOsdTime, ref lpDrawTime, ref lpTotalTime);
 				// The OSD time of day is returned as the played time; the query result is not
 				// checked.
 				var seconds = lpOsdTime.dwHour * 3600 + lpOsdTime.dwMinute * 60 + lpOsdTime.dwSecond;
@@ -342,8 +340,7 @@ namespace NinjaPlayer.PlayBack
 				// The device object is built before the download starts so its position callback
 				// can be passed in, and it gets the handle afterwards.
 				var info = new DHDownloadDevice(process);
-				var _fileHandle = DHNETClient.DownloadByTime(dhClient.LoginHandle, setting.Channel, EM_QUERY_RECORD_TYPE.ALL, setting.StartTime, setting.EndTime, setting.Path, info.CbTimeDownLoadPos);
-				info._fileHandle = _fileHandle;
+				info._fileHandle = DHNETClient.DownloadByTime(dhClient.LoginHandle, setting.Channel, EM_QUERY_RECORD_TYPE.ALL, setting.StartTime, setting.EndTime, setting.Path, info.CbTimeDownLoadPos);
 				process.Info = info;
 
 				return process;

@@ -37,8 +37,8 @@ namespace NinjaPlayer.PlayBack
         {
             // The unsigned sizes widen to long without loss; only the two sizes are recorded, and
             // the other callback arguments are ignored.
-            _process.TotalSize = (long)dwTotalSize;
-            _process.CurSize = (long)dwDownLoadSize;
+            _process.TotalSize = dwTotalSize;
+            _process.CurSize = dwDownLoadSize;
         }
 
         /// <summary>

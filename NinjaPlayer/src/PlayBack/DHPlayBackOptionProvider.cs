@@ -17,7 +17,7 @@ namespace NinjaPlayer.PlayBack
         
         public string GUID
         {
-            get { return "DH_GUID"; }
+            get { return Constants.DH_GUID; }
         } 
 
         public IEnumerable<OptionType> RecordTypes

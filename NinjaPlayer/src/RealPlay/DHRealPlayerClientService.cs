@@ -30,7 +30,7 @@ namespace NinjaPlayer.RealPlay
 		/// <summary>
 		/// 唯一标识
 		/// </summary>
-		public string GUID => "DH_GUID";
+		public string GUID => Constants.DH_GUID;
 
 		/// <summary>
 		/// 开始播放
@@ -71,12 +71,12 @@ namespace NinjaPlayer.RealPlay
             {
                 // The data and disconnect callbacks come from the fields above, so they stay
                 // reachable while native playback may still call them.
-                IntPtr m_RealHandle = DHNETClient.StartRealPlay(dhClient.LoginHandle, setting.ChannelNo, nativePlayerView.PlayHandle, EM_RealPlayType.Realplay,
+                IntPtr realHandle = DHNETClient.StartRealPlay(dhClient.LoginHandle, setting.ChannelNo, nativePlayerView.PlayHandle, EM_RealPlayType.Realplay,
                     m_RealDataCallBack, m_RealPlayDisConnectCallBack, IntPtr.Zero, setting.TimeOut);
 
                 // GUID is copied onto the process so callers can route it back to the service that
                 // exports the same GUID.
-                return new RealPlayProcess() { Info = new DHRealPlayDevice() { IP = dhClient.Setting.IPAddress, LoginID = dhClient.LoginHandle, ChannelCount = dhClient.DeviceInfo.nChanNum, ChannelNum = setting.ChannelNo, View = nativePlayerView, RealPlayHandle = m_RealHandle }, GUID = this.GUID };
+                return new RealPlayProcess() { Info = new DHRealPlayDevice() { IP = dhClient.Setting.IPAddress, LoginID = dhClient.LoginHandle, ChannelCount = dhClient.DeviceInfo.nChanNum, ChannelNum = setting.ChannelNo, View = nativePlayerView, RealPlayHandle = realHandle }, GUID = this.GUID };
             }
             catch (DHNETClientException ex)
             {
@@ -274,12 +274,11 @@ namespace NinjaPlayer.RealPlay
                         {
 							// The picture goes to the file name the caller gave, inside the folder
 							// created above.
-							string sPicName = fileName;
 							byte[] bpic = new byte[RevLen];
 							// RevLen is cast to int for Marshal.Copy and is also the size of the
 							// managed buffer.
 							Marshal.Copy(pBuf, bpic, 0, (int)RevLen);
-							File.WriteAllBytes(sPicName, bpic);
+							File.WriteAllBytes(fileName, bpic);
                         }
                     }
 					catch (Exception ex)
