@@ -12,14 +12,13 @@ namespace NinjaPlayerShell.Client
     [ModuleExport(typeof(ClientModule))]
     public class ClientModule : IModule
     {
-            
         /// <summary>
         /// Puts the login button in the tool area, then shows the login dialog at startup.
         /// </summary>
         public void Initialize()
-            {
+        {
             RegionHelper.RequestNavigate("MainToolArea", "LoginButtonView");
-                        var login = ServiceProvider.Current.GetInstance<Login>();
+            var login = ServiceProvider.Current.GetInstance<Login>();
             // Without a login view the dialog cannot open; the error is logged and shown, and
             // startup continues.
             if (login == null)
@@ -30,6 +29,6 @@ namespace NinjaPlayerShell.Client
             }
 
             ServiceProvider.Current.GetInstance<IShellService>()?.ShowDialog(login);
-                }
         }
     }
+}

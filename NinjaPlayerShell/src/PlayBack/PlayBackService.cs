@@ -31,14 +31,14 @@ namespace NinjaPlayerShell.PlayBack
 
         [ImportingConstructor]
         public PlayBackService([ImportMany] IEnumerable<IPlayBackClientService> playBackClientServices,
-             [ImportMany] IEnumerable<IPlayBackOptionProvider> _playBackOptionProviders,
+             [ImportMany] IEnumerable<IPlayBackOptionProvider> playBackOptionProviders,
              IClientService clientService)
         {
             _clientService = clientService;
 
             _playBackClientServices = playBackClientServices;
 
-            this._playBackOptionProviders = _playBackOptionProviders;
+            _playBackOptionProviders = playBackOptionProviders;
 
             // Subscriptions are made at construction, so login events are handled as soon as the
             // service is composed.
@@ -60,8 +60,6 @@ namespace NinjaPlayerShell.PlayBack
 
                 var client = _clientService.GetClientByGUID(guid);
                 
-                var playBackClientService = GetInstance<IPlayBackClientService>(guid);
-
                 var option = GetInstance<IPlayBackOptionProvider>(guid);
 
                 if(provider == null)
@@ -83,16 +81,9 @@ namespace NinjaPlayerShell.PlayBack
                     return;
                 }
 
-                if(playBackClientService==null)
-                {
-                    EventLogger.Logger.WriteCallerLine($"{nameof(playBackClientService)} is null.({nameof(guid)}):{guid}.", nameof(InitializeEvents));
-
-                    return;
-                }
-
                 PlayBackInfo pbInfo = new PlayBackInfo()
                 {
-                    ChannelCount = playBackClientService.GetChannelCount(client)
+                    ChannelCount = provider.GetChannelCount(client)
                 };
 
                 // Record and stream types are filled only when an option provider matches.
@@ -336,7 +327,7 @@ namespace NinjaPlayerShell.PlayBack
         /// </summary>
         /// <param name="process"></param>
         /// <returns></returns>
-        private IPlayBackClientService GetCSByProcess(PlayBackProcess process)
+        private IPlayBackClientService GetClientServiceByProcess(PlayBackProcess process)
         {
             if (process == null) throw new ArgumentNullException(nameof(process));
 
@@ -357,7 +348,7 @@ namespace NinjaPlayerShell.PlayBack
 
             if (act == null) throw new ArgumentNullException(nameof(act));
 
-            var playClientService = GetCSByProcess(process);
+            var playClientService = GetClientServiceByProcess(process);
 
             if (playClientService == null)
                 return false;
@@ -403,7 +394,7 @@ namespace NinjaPlayerShell.PlayBack
         {
             if (process == null) throw new ArgumentNullException(nameof(process));
 
-            var playClientService = GetCSByProcess(process);
+            var playClientService = GetClientServiceByProcess(process);
 
             if (playClientService == null)
                 return null;

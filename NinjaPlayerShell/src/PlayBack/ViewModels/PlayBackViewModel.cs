@@ -53,7 +53,7 @@ namespace NinjaPlayerShell.PlayBack.ViewModels
         /// <summary>
         /// 获取回放进度事件
         /// </summary>
-        public EventHandler<System.Collections.Generic.IEnumerable<TimeBlockArg>> RealPlayTimeBlocksRefresh;
+        public EventHandler<System.Collections.Generic.IEnumerable<TimeBlockArg>> PlayBackTimeBlocksRefresh;
 
         /// <summary>
         /// 设置当前时间委托
@@ -146,7 +146,7 @@ namespace NinjaPlayerShell.PlayBack.ViewModels
                     return;
                 }
 
-                RealPlayTimeBlocksRefresh?.Invoke(this, timeBlocks);
+                PlayBackTimeBlocksRefresh?.Invoke(this, timeBlocks);
 
             }
             catch (Exception ex)
@@ -267,7 +267,7 @@ namespace NinjaPlayerShell.PlayBack.ViewModels
                      m_PlayBack_StartSpan = ts;
                      // 开始回放
                      StartPlayBack();
-                 };
+                 }
              });
 
 
@@ -412,7 +412,7 @@ namespace NinjaPlayerShell.PlayBack.ViewModels
                 m_DispatcherTimer.Stop();
             }
             // Passing null clears the timeline blocks; the cursor is reset to zero.
-            RealPlayTimeBlocksRefresh?.Invoke(this, null);
+            PlayBackTimeBlocksRefresh?.Invoke(this, null);
 
             SetCurrentTime?.Invoke(TimeSpan.Zero);
 
@@ -422,7 +422,6 @@ namespace NinjaPlayerShell.PlayBack.ViewModels
                 // stays so a later stop can retry.
                 if (_playBackService.StopPlayBack(_playProcess))
                 {
-                    _playProcess = null;
                     _playProcess = null;
                     m_PlayBack_StartSpan = null;
                     IsPlaying = false;
@@ -691,7 +690,7 @@ namespace NinjaPlayerShell.PlayBack.ViewModels
                                     if (e.downloadedSize < e.totalSize)
                                     {
                                         processDialog.ReportProgress((int)(e.downloadedSize * 100 / e.totalSize),
-                                            $"{ManagerLocator.FindResourceString("DownloadingFile")}", $"{e.downloadedSize} / {e.totalSize}");
+                                            ManagerLocator.FindResourceString("DownloadingFile"), $"{e.downloadedSize} / {e.totalSize}");
                                     }
                                 };
                             });
@@ -708,7 +707,7 @@ namespace NinjaPlayerShell.PlayBack.ViewModels
                                 }
 
                                 Thread.Sleep(500);
-                            };
+                            }
 
                             // On cancel, the download is stopped and waited for so the file is
                             // released before the dialog closes.

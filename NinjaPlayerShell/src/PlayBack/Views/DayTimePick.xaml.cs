@@ -134,13 +134,9 @@ namespace NinjaPlayerShell.PlayBack.Views
         {
             // Days and fractions of a second are dropped, so only the time of day is checked.
             var nStartSecondOfOneDay = ts.Hours * 3600 + ts.Minutes * 60 + ts.Seconds;
-            bool isExist = false;
 
             // Both ends are inclusive: a block 100 to 200 holds second 200 but not 201.
-            if (timeBlockList.Find(x => x.StartSecond <= nStartSecondOfOneDay && !(x.EndSecond < nStartSecondOfOneDay)) != null)
-                isExist = true;
-
-            return isExist;
+            return timeBlockList.Find(x => x.StartSecond <= nStartSecondOfOneDay && !(x.EndSecond < nStartSecondOfOneDay)) != null;
         }
 
         /// <summary>

@@ -22,7 +22,7 @@ namespace NinjaPlayerShell.PlayBack.Views
             if (vmodel != null)
             {
                 vmodel.IsTimeExists = this.dayTimePicker.IsTimeExist;
-                vmodel.RealPlayTimeBlocksRefresh += (sender, blocks) =>
+                vmodel.PlayBackTimeBlocksRefresh += (sender, blocks) =>
                 {
                     // Each refresh replaces all blocks; a null list just leaves the bar empty.
                     this.dayTimePicker.ClearTimeBlock();

@@ -29,7 +29,7 @@ namespace NinjaPlayerShell.RealPlay.Models
         /// <summary>
         /// 实时预览的句柄与通道
         /// </summary>
-        public RealPlayProcess RealPlayeProcess { get; set; }
+        public RealPlayProcess RealPlayProcess { get; set; }
 
         /// <summary>
         /// 实时预览的通道

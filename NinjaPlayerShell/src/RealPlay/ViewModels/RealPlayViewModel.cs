@@ -41,7 +41,7 @@ namespace NinjaPlayerShell.RealPlay.ViewModels
         /// <summary>
         /// 当前的设备提供者
         /// </summary>
-        IRealPlayClientService _curRealPlayeServiceProvider;
+        IRealPlayClientService _curRealPlayServiceProvider;
 
         /// <summary>
         /// 通道列表
@@ -108,7 +108,7 @@ namespace NinjaPlayerShell.RealPlay.ViewModels
                     Channels.Add(new RealPlayChannelModel() { ChannelNo = i });
                 }
 
-                _curRealPlayeServiceProvider = tuple.Item1; //设备提供者
+                _curRealPlayServiceProvider = tuple.Item1; //设备提供者
 
                 IsEnabled = true;
             });
@@ -119,14 +119,14 @@ namespace NinjaPlayerShell.RealPlay.ViewModels
                 // After unload the provider is null, so PlayStart refuses to start until the next
                 // load event.
                 Channels.Clear();
-                _curRealPlayeServiceProvider = null;
+                _curRealPlayServiceProvider = null;
                 IsEnabled = false;
             });
         }
 
         /// <summary>
         /// 对应TabItem的Header
-        /// </summary>\
+        /// </summary>
         /// <remarks>修改为自动计算的属性，原先会导致MyDropDownTapItem更新TabItem的Header产生异常</remarks>
         public string Header
         {
@@ -168,9 +168,9 @@ namespace NinjaPlayerShell.RealPlay.ViewModels
             // leaves the screen empty.
             if (view == null) return null;
 
-            if (_curRealPlayeServiceProvider == null)
+            if (_curRealPlayServiceProvider == null)
             {
-                string msg = string.Format("{0} can't be null.", nameof(_curRealPlayeServiceProvider));
+                string msg = string.Format("{0} can't be null.", nameof(_curRealPlayServiceProvider));
 
                 EventLogger.Logger.WriteCallerLine(msg, nameof(PlayStart));
 
@@ -185,7 +185,7 @@ namespace NinjaPlayerShell.RealPlay.ViewModels
             };
 
             // The provider GUID tells the service which connected device handles the stream.
-            return _realPlayService.RealStart(_curRealPlayeServiceProvider.GUID, view, setting);
+            return _realPlayService.RealStart(_curRealPlayServiceProvider.GUID, view, setting);
         }
 
 
@@ -208,12 +208,12 @@ namespace NinjaPlayerShell.RealPlay.ViewModels
             // is.
             if (screen == null) return;
 
-            if (screen.RealPlayeProcess == null) return;
+            if (screen.RealPlayProcess == null) return;
 
             try
             {
                 // Stop errors are swallowed so that clearing the screen below always happens.
-                RealStop(screen.RealPlayeProcess);
+                RealStop(screen.RealPlayProcess);
             }
             catch
             {
@@ -222,7 +222,7 @@ namespace NinjaPlayerShell.RealPlay.ViewModels
             {
                 // The screen is marked free even if stopping failed. It can then be reused
                 // straight away.
-                screen.RealPlayeProcess = null;
+                screen.RealPlayProcess = null;
                 screen.Channel = null;
             }
 
@@ -263,7 +263,7 @@ namespace NinjaPlayerShell.RealPlay.ViewModels
             // empty, and StopScreen skips it.
             if (process != null)
             {
-                selectedScreen.RealPlayeProcess = process;
+                selectedScreen.RealPlayProcess = process;
                 selectedScreen.Channel = _selectedChannel;
             }
         }
@@ -311,7 +311,7 @@ namespace NinjaPlayerShell.RealPlay.ViewModels
                     // message instead.
                     if (ScreensLayerViewModel.SelectedScreen == null) return;
 
-                    if (ScreensLayerViewModel.SelectedScreen.RealPlayeProcess == null)
+                    if (ScreensLayerViewModel.SelectedScreen.RealPlayProcess == null)
                     {
                         MsgBoxService.Show(ResourceLocator.FindResourceString("InvalidSaveDataScreen"));
                         return;
@@ -329,16 +329,16 @@ namespace NinjaPlayerShell.RealPlay.ViewModels
                     if (result == true)
                     {
                         // Save document
-                        string s = RENMEREXCultures.Helpers.IOPathHelper.GetPathFromUrl(dlg.FileName);
+                        string folder = RENMEREXCultures.Helpers.IOPathHelper.GetPathFromUrl(dlg.FileName);
                         try
                         {
                             // The folder taken from the chosen file name is created before
                             // SaveReal, so saving into a new folder works.
-                            if(!Directory.Exists(s))
+                            if(!Directory.Exists(folder))
                             {
-                                Directory.CreateDirectory(s);
+                                Directory.CreateDirectory(folder);
                             }
-                            _realPlayService.SaveReal(this.ScreensLayerViewModel.SelectedScreen.RealPlayeProcess, dlg.FileName);
+                            _realPlayService.SaveReal(this.ScreensLayerViewModel.SelectedScreen.RealPlayProcess, dlg.FileName);
                         }
                         catch (Exception ex)
                         {
@@ -368,12 +368,12 @@ namespace NinjaPlayerShell.RealPlay.ViewModels
                     var selectedScreen = this.ScreensLayerViewModel.SelectedScreen;
 
                     // Stopping a recording on an idle or missing slot does nothing.
-                    if (selectedScreen?.RealPlayeProcess == null)
+                    if (selectedScreen?.RealPlayProcess == null)
                     {
                         return;
                     }
 
-                    this._realPlayService.StopSaveReal(selectedScreen.RealPlayeProcess);
+                    this._realPlayService.StopSaveReal(selectedScreen.RealPlayProcess);
                 }));
             }
         }
@@ -420,7 +420,7 @@ namespace NinjaPlayerShell.RealPlay.ViewModels
                     var selectedScreen = this.ScreensLayerViewModel.SelectedScreen;
 
                     // Snapshots are taken only from a slot that is playing live.
-                    if (selectedScreen?.RealPlayeProcess == null)
+                    if (selectedScreen?.RealPlayProcess == null)
                     {
                         return;
                     }
@@ -432,7 +432,7 @@ namespace NinjaPlayerShell.RealPlay.ViewModels
                     string filePath = string.Format("{0}-{1}-{2}-{3}-{4}-{5}", dtNow.Year, dtNow.Month, dtNow.Day, dtNow.Hour, dtNow.Minute, dtNow.Second) + ".jpg";
 
                     // The file goes to the process working directory, not to a chosen folder.
-                    this._realPlayService.Capture(selectedScreen.RealPlayeProcess, $"{Environment.CurrentDirectory}/{filePath}");
+                    this._realPlayService.Capture(selectedScreen.RealPlayProcess, $"{Environment.CurrentDirectory}/{filePath}");
                 }));
             }
         }
