@@ -52,11 +52,11 @@ namespace NinjaPlayerShell.Client.ViewModels
             // Login closes the dialog and both events refresh which of the two commands is
             // enabled.
             PubEventHelper.Subscribe<LoginEvent, string>(guid => {
-                CheckLogState();
+                CheckLoginState();
                 CloseRequest.Raise(new Notification());
 
             });
-            PubEventHelper.Subscribe<LogoutEvent>(() => CheckLogState());
+            PubEventHelper.Subscribe<LogoutEvent>(() => CheckLoginState());
         }
 
         #region Properties
@@ -107,7 +107,7 @@ namespace NinjaPlayerShell.Client.ViewModels
                 return;
             }
 
-            LoginSetting logSetting = new LoginSetting()
+            LoginSetting loginSetting = new LoginSetting()
             {
                 IPAddress = IPAddress,
                 Port = port,
@@ -117,11 +117,11 @@ namespace NinjaPlayerShell.Client.ViewModels
             bool succeed = false;
             // Catches per client so one failing driver reports its label and does not stop the
             // automatic loop.
-            void logAct(IClient client)
+            void tryLogin(IClient client)
             {
                 try
                 {
-                    succeed = _clientService.Login(client, logSetting);
+                    succeed = _clientService.Login(client, loginSetting);
                 }
                 catch (Exception e)
                 {
@@ -141,13 +141,13 @@ namespace NinjaPlayerShell.Client.ViewModels
                 }
                 foreach (var p in _clientService.AnyClients)
                 {
-                    logAct(p);
+                    tryLogin(p);
                     if (succeed)
                         return;
                 }
             }
             else
-                logAct(SelectedClient);
+                tryLogin(SelectedClient);
 
 
         }
@@ -168,7 +168,7 @@ namespace NinjaPlayerShell.Client.ViewModels
                 },
                 canExecute: () => ServiceProvider.Current.GetInstance<IClientService>()?.CurrentClient != null));
 
-        private void CheckLogState()
+        private void CheckLoginState()
         {
             LoginCommand.RaiseCanExecuteChanged();
             LogoutCommand.RaiseCanExecuteChanged();
